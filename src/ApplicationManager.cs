@@ -23,16 +23,6 @@ public class ApplicationManager : MonoBehaviour {
 
 
 	
-	public void Start(){
-
-		// All four fields end up pointing at this object's own Image, replacing any Inspector
-		// assignments.
-		image2=GetComponent<Image>();
-		image3=GetComponent<Image>();
-		image4=GetComponent<Image>();
-		image5=GetComponent<Image>();
-	}
-
 
 
      public void Quit(){
