@@ -85,7 +85,7 @@ public static class Host
 	{
 		SceneManager.build = Build;
 		SceneManager.LoadScene(index);
-		Wait(1f / FramesPerSecond);
+		NextFrame();
 	}
 
 	public static void Wait(float seconds)
@@ -94,29 +94,35 @@ public static class Host
 			SceneManager.Frame(1f / FramesPerSecond);
 	}
 
+	/// <summary>The frame drawn after a load or an input.</summary>
+	static void NextFrame()
+	{
+		SceneManager.Frame(1f / FramesPerSecond);
+	}
+
 	/// <summary>What a button's OnClick does; the next frame is drawn after each of these inputs.</summary>
 	public static void Click(string script, string method)
 	{
 		scripts.FirstOrDefault(s => s.GetType().Name == script)?.gameObject.SendMessage(method);
-		Wait(1f / FramesPerSecond);
+		NextFrame();
 	}
 
 	public static void Coins(string text)
 	{
 		Part<Text>("txtCoin").text = text;
-		Wait(1f / FramesPerSecond);
+		NextFrame();
 	}
 
 	public static void Hit(string name)
 	{
 		scripts.OfType<ApplicationManager>().First().gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject(name) });
-		Wait(1f / FramesPerSecond);
+		NextFrame();
 	}
 
 	public static void Slide(float value)
 	{
 		Part<Slider>("qSlider").value = value;
-		Wait(1f / FramesPerSecond);
+		NextFrame();
 	}
 
 	static void Command(string line)
