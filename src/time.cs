@@ -56,7 +56,7 @@ public class time : MonoBehaviour {
     
     /// <summary>
     /// Each run waits one second, shows count, then calls Start, which launches the next run before
-    /// this one finishes. Ticks chain once per second while the object lives.
+    /// this one finishes. Ticks chain once per second until the level ends.
     /// </summary>
     public IEnumerator wait() 
 	{
@@ -73,8 +73,8 @@ public class time : MonoBehaviour {
         txtDistance.text = count.ToString();
         Start();
 
-        // After 45 ticks count is 0 and totalseconds is 45. From then on this branch holds
-        // totalseconds at 45, so the end check below is true on every later tick as well.
+        // After 45 ticks count is 0 and totalseconds is 45. A later tick comes only when the end
+        // run threw; this branch holds totalseconds at 45, so the end check is true again.
         if (count <= 0)
         {
             count = 0;
@@ -117,10 +117,11 @@ public class time : MonoBehaviour {
 
 
 
-            // Runs after Level or LevelFail, so this text, without the "/15" suffix, is what stays
-            // on screen.
-            totalcoin.text = "Total Coin : " + coin.ToString();
+            // Runs after Level or LevelFail and writes the same "/15" text they set.
+            totalcoin.text = "Total Coin : " + coin.ToString() + "/15";
             totalsecond.text = "Second : " + totalseconds.ToString();
+            // The level is over, so the next tick, already started, is stopped.
+            StopAllCoroutines();
 
 
 

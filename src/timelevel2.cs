@@ -70,8 +70,8 @@ public class timelevel2 : MonoBehaviour {
             txtDistance.text = count.ToString();
             Start();
 
-            // count reaches 0 after 60 ticks, when totalseconds is 60. Later ticks keep both
-            // fixed, so the end check stays true.
+            // count reaches 0 after 60 ticks, when totalseconds is 60. A later tick, which comes
+            // only when the end run threw, keeps both fixed, so the end check stays true.
             if (count <= 0)
             {
                 count = 0;
@@ -117,6 +117,8 @@ public class timelevel2 : MonoBehaviour {
                 // Runs after Level or LevelFail and writes the same "/20" text they set.
                 totalcoin.text = "Total Coin : " + coin.ToString()+"/20";
                 totalsecond.text = "Second : " + totalseconds.ToString();
+                // The level is over, so the next tick, already started, is stopped.
+                StopAllCoroutines();
 
 
 

@@ -65,8 +65,8 @@ public class timelevel3 : MonoBehaviour {
             txtDistance.text = count.ToString();
             Start();
 
-            // After 60 ticks count is 0 and totalseconds is 60. Both stay there, so the end check
-            // holds on each later tick.
+            // After 60 ticks count is 0 and totalseconds is 60. A later tick comes only when the
+            // end run threw; both stay fixed, so the end check holds again.
             if (count <= 0)
             {
                 count = 0;
@@ -108,9 +108,11 @@ public class timelevel3 : MonoBehaviour {
 
 
 
-                // Runs after Level or LevelFail, so this text without "/30" replaces theirs.
-                totalcoin.text = "Total Coin : " + coin.ToString();
+                // Runs after Level or LevelFail and writes the same "/30" text they set.
+                totalcoin.text = "Total Coin : " + coin.ToString() + "/30";
                 totalsecond.text = "Second : " + totalseconds.ToString();
+                // The level is over, so the next tick, already started, is stopped.
+                StopAllCoroutines();
 
 
 

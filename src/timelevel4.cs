@@ -63,8 +63,8 @@ public class timelevel4 : MonoBehaviour {
             txtDistance.text = count.ToString();
             Start();
 
-            // After 50 ticks count is 0 and totalseconds is 50. Both stay fixed, so the end check
-            // holds on each later tick.
+            // After 50 ticks count is 0 and totalseconds is 50. A later tick comes only when the
+            // end run threw; both stay fixed, so the end check holds again.
             if (count <= 0)
             {
                 count = 0;
@@ -109,6 +109,8 @@ public class timelevel4 : MonoBehaviour {
                 // Runs after Level or LevelFail and writes the same "/60" text they set.
                 totalcoin.text = "Total Coin : " + coin.ToString() + "/60";
                 totalsecond.text = "Second : " + totalseconds.ToString();
+                // The level is over, so the next tick, already started, is stopped.
+                StopAllCoroutines();
 
 
 

@@ -64,8 +64,8 @@ public class timelevel5 : MonoBehaviour {
             txtDistance.text = count.ToString();
             Start();
 
-            // After 35 ticks count is 0 and totalseconds is 35. Both stay fixed, so the end check
-            // holds on each later tick.
+            // After 35 ticks count is 0 and totalseconds is 35. A later tick comes only when the
+            // end run threw; both stay fixed, so the end check holds again.
             if (count <= 0)
             {
                 count = 0;
@@ -110,6 +110,8 @@ public class timelevel5 : MonoBehaviour {
                 // Runs after Level or LevelFail and writes the same "/80" text they set.
                 totalcoin.text = "Total Coin : " + coin.ToString() + "/80";
                 totalsecond.text = "Second : " + totalseconds.ToString();
+                // The level is over, so the next tick, already started, is stopped.
+                StopAllCoroutines();
 
 
 

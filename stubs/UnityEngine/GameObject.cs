@@ -83,6 +83,12 @@ namespace UnityEngine
 			if (gameObject.activeSelf)
 				SceneManager.Step((this, routine, 0));
 		}
+
+		/// <summary>Ends this script's waiting coroutines; one running now goes on to its next yield.</summary>
+		public void StopAllCoroutines()
+		{
+			SceneManager.routines.RemoveAll(routine => routine.owner == this);
+		}
 	}
 
 	public class WaitForSeconds
