@@ -84,7 +84,7 @@ namespace UnityEngine
 				SceneManager.Step((this, routine, 0));
 		}
 
-		/// <summary>Ends this script's waiting coroutines; one running now goes on to its next yield.</summary>
+		/// <summary>Ends this script's waiting coroutines; one that is running now is not stopped.</summary>
 		public void StopAllCoroutines()
 		{
 			SceneManager.routines.RemoveAll(routine => routine.owner == this);
