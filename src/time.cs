@@ -88,12 +88,8 @@ public class time : MonoBehaviour {
 
 
 
-        if (Mathf.Round(totalseconds).Equals(45))
+        if (totalseconds.Equals(45))
         {
-            if (totalseconds.Equals(45))
-            {
-                totalseconds = 45;
-            }
             // Empty coin text counts as 0. Non-numeric text makes int.Parse throw and ends this
             // run, but the next tick has already been started.
             if (txtCoin.text.Equals(string.Empty))

@@ -85,12 +85,8 @@ public class timelevel2 : MonoBehaviour {
 
 
 
-            if (Mathf.Round(totalseconds).Equals(60))
+            if (totalseconds.Equals(60))
             {
-                if (totalseconds.Equals(60))
-                {
-                    totalseconds = 60;
-                }
                 // Empty text is 0 coins. Text that is not a number makes int.Parse throw, after
                 // the next tick is already running.
                 if (txtCoin.text.Equals(string.Empty))

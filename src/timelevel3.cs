@@ -80,12 +80,8 @@ public class timelevel3 : MonoBehaviour {
 
 
 
-            if (Mathf.Round(totalseconds).Equals(60))
+            if (totalseconds.Equals(60))
             {
-                if (totalseconds.Equals(60))
-                {
-                    totalseconds = 60;
-                }
                 // Empty text counts as 0 coins. Any other non-numeric text makes int.Parse throw.
                 if (txtCoin.text.Equals(string.Empty))
                 {

@@ -78,12 +78,8 @@ public class timelevel4 : MonoBehaviour {
 
 
 
-            if (Mathf.Round(totalseconds).Equals(50))
+            if (totalseconds.Equals(50))
             {
-                if (totalseconds.Equals(50))
-                {
-                    totalseconds = 50;
-                }
                 // Empty text is 0 coins. Non-numeric text makes int.Parse throw and ends this run.
                 if (txtCoin.text.Equals(string.Empty))
                 {

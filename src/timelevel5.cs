@@ -79,12 +79,8 @@ public class timelevel5 : MonoBehaviour {
 
 
 
-            if (Mathf.Round(totalseconds).Equals(35))
+            if (totalseconds.Equals(35))
             {
-                if (totalseconds.Equals(35))
-                {
-                    totalseconds = 35;
-                }
                 // Empty text is 0 coins. Text that is not a number makes int.Parse throw.
                 if (txtCoin.text.Equals(string.Empty))
                 {
