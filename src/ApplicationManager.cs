@@ -13,7 +13,7 @@ public class ApplicationManager : MonoBehaviour {
 	/// Static, so it is shared by every instance and survives scene loads for the session; holds
 	/// saved level progress.
 	/// </summary>
-	static int temp;
+	static int savedLevel;
 	 public Image image2,image3,image4,image5;
 
      public Sprite imagelock,unlock;
@@ -40,7 +40,7 @@ public class ApplicationManager : MonoBehaviour {
 	}
 	public void Play(){
 		saveload.saveloads.Load ();
-		temp = levelScript.level.levelno;
+		savedLevel = levelScript.level.levelno;
 		// Progress 0 skips the lock refresh and just opens level select with time running.
 		if (levelScript.level.levelno.Equals(0)) {
 			Time.timeScale=1;
@@ -52,7 +52,7 @@ public class ApplicationManager : MonoBehaviour {
 
 				//===make level
 
-			if(temp>=2){
+			if(savedLevel>=2){
 				// Level N shows as unlocked once progress reaches N; progress 3 unlocks 2 and 3
 				// and keeps 4 and 5 locked.
 				image2.sprite = unlock;
@@ -61,19 +61,19 @@ public class ApplicationManager : MonoBehaviour {
 			else{
 				image2.sprite=imagelock;
 			}
-			if (temp >= 3) {
+			if (savedLevel >= 3) {
 				image3.sprite = unlock;
 				
 			} else {
 				image3.sprite=imagelock;
 			}
-			if (temp >= 4) {
+			if (savedLevel >= 4) {
 				image4.sprite = unlock;
 				
 			} else {
 				image4.sprite=imagelock;
 			}
-			if (temp >= 5) {
+			if (savedLevel >= 5) {
 				image5.sprite = unlock;
 				
 			} else {
@@ -205,29 +205,29 @@ public class ApplicationManager : MonoBehaviour {
 		////=======make level..
 
 
-		temp = saveload.saveloads.Load ();
+		savedLevel = saveload.saveloads.Load ();
 
 
-		if(temp>=2){
+		if(savedLevel>=2){
 			image2.sprite = unlock;
 			
 		}
 		else{
 			image2.sprite=imagelock;
 		}
-		if (temp >= 3) {
+		if (savedLevel >= 3) {
 			image3.sprite = unlock;
 			
 		} else {
 			image3.sprite=imagelock;
 		}
-		if (temp >= 4) {
+		if (savedLevel >= 4) {
 			image4.sprite = unlock;
 			
 		} else {
 			image4.sprite=imagelock;
 		}
-		if (temp >= 5) {
+		if (savedLevel >= 5) {
 			image5.sprite = unlock;
 			
 		} else {
@@ -244,41 +244,41 @@ public class ApplicationManager : MonoBehaviour {
 		completed.SetActive(false);
 	}
 	public void level1(){
-		temp = saveload.saveloads.Load ();
+		savedLevel = saveload.saveloads.Load ();
 		// Any non-negative progress passes, so level1 is always open.
-		if (temp >= 0) {
+		if (savedLevel >= 0) {
 			CarScroll.SetActive (true);
 			Application.LoadLevel ("level1");
 		}
 
 	}
 	public void level2(){
-		temp = saveload.saveloads.Load ();
-		if (temp >= 2) {
+		savedLevel = saveload.saveloads.Load ();
+		if (savedLevel >= 2) {
 			
 			Application.LoadLevel ("level2");
 		}
 
 	}
 	public void level3(){
-		temp = saveload.saveloads.Load ();
-		if (temp >= 3) {
+		savedLevel = saveload.saveloads.Load ();
+		if (savedLevel >= 3) {
 			CarScroll.SetActive (true);
 			Application.LoadLevel ("level3");
 		}
 
 	}
 		public void level4(){
-		temp = saveload.saveloads.Load ();
-		if (temp >= 4) {
+		savedLevel = saveload.saveloads.Load ();
+		if (savedLevel >= 4) {
 			CarScroll.SetActive (true);
 			Application.LoadLevel ("level4");
 		}
 			
 	}
 		public void level5(){
-		temp = saveload.saveloads.Load ();
-		if (temp >= 5) {
+		savedLevel = saveload.saveloads.Load ();
+		if (savedLevel >= 5) {
 			CarScroll.SetActive (true);
 			Application.LoadLevel ("level5");
 		}
@@ -287,7 +287,7 @@ public class ApplicationManager : MonoBehaviour {
 
     /////next level
 	public void nextlevel(){
-		temp = saveload.saveloads.Load ();
+		savedLevel = saveload.saveloads.Load ();
 
 		CarScroll.SetActive (false);
 		completed.SetActive (false);
@@ -295,26 +295,26 @@ public class ApplicationManager : MonoBehaviour {
 
 		////===============make level
 
-		if(temp>=2){
+		if(savedLevel>=2){
 			image2.sprite = unlock;
 			
 		}
 		else{
 			image2.sprite=imagelock;
 		}
-		if (temp >= 3) {
+		if (savedLevel >= 3) {
 			image3.sprite = unlock;
 			
 		} else {
 			image3.sprite=imagelock;
 		}
-		if (temp >= 4) {
+		if (savedLevel >= 4) {
 			image4.sprite = unlock;
 			
 		} else {
 			image4.sprite=imagelock;
 		}
-		if (temp >= 5) {
+		if (savedLevel >= 5) {
 			image5.sprite = unlock;
 			
 		} else {
